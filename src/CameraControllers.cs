@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public struct CameraControllers
+{
+    public float maxDistanceY;
+    public float zPosition;     
+}
