@@ -115,7 +115,7 @@ public class PlayerMovement : MonoBehaviour
             }
             else
             {
-                dir = new Vector2(dir.x * -1, dir.y);
+                Vector2 dir = new Vector2(this.dir.x * -1, this.dir.y);
 
                 pC.rB.velocity = dir * movementSpeed * Time.deltaTime;
 

@@ -161,7 +161,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public void SendMessage(string method, object value)
+        public void SendMessage(string method, params object[] value)
         {
             foreach (var c in components.ToArray())
             {

@@ -20,6 +20,7 @@ public class GameTests
     public void PlayersMoveFromOneInputRedMirroredThenStop(int x, int y, string blueFlags, string redFlags)
     {
         var (blue, red) = Players(new Vector2(x, y));
+        red.SendMessage("FixedUpdate");
         Assert.Equal(new Vector2(2 * x, 2 * y), V(blue));
         Assert.Equal(new Vector2(-2 * x, 2 * y), V(red));
         Assert.Equal((blueFlags, redFlags), (Flags(blue), Flags(red)));
