@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class WolfManAbilitysç : MonoBehaviour
+public class WolfManAbilitys : MonoBehaviour
 {
     private void Start()
     {
