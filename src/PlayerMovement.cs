@@ -11,7 +11,7 @@ public class PlayerMovement : MonoBehaviour
 
     private Vector2 dir;
 
-    private bool collisionOthePlayer = false;
+    private bool collisionOtherPlayer = false;
 
     private bool bluePlayer =  false;
 
@@ -45,7 +45,7 @@ public class PlayerMovement : MonoBehaviour
 
     private void Movement()
     {
-        if (collisionOthePlayer == false)
+        if (collisionOtherPlayer == false)
         {
             if (bluePlayer == true)
             {
@@ -192,7 +192,7 @@ public class PlayerMovement : MonoBehaviour
     {
         if (collision.transform.CompareTag("WolfPlayer") || collision.transform.CompareTag("PersonPlayer"))
         {
-            collisionOthePlayer = true;
+            collisionOtherPlayer = true;
 
             if (bluePlayer == true)
             {
@@ -203,7 +203,7 @@ public class PlayerMovement : MonoBehaviour
                 pC.rB.AddForce(Vector2.down * collisionForce * Time.deltaTime);
             }
 
-            collisionOthePlayer = false;
+            collisionOtherPlayer = false;
         }            
     }
 }
